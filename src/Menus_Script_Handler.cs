@@ -315,7 +315,7 @@ public class Menus_Script_Handler : MonoBehaviour
 	/// </summary>
 	public void OnUnlockLevelRewardedVideo()
 	{
-		WatchVideo (LevelNo);
+		PlayWatchVedioLevel();
         GameAnalytics.NewDesignEvent("RewardedVideo:MainMenuScreen:UnlockLevelRewarded:VideoCompleted");
 
     }
