@@ -80,6 +80,7 @@ public class LevelsArchitecture : MonoBehaviour {
 	void OnDisable() // unsubscribing methods to events
     {
         BikeActivateGamePlay -= BikeActive;
+        RobotActivateGamePlay -= RobotActive;
         TruckActivateGamePlay -= TruckActive;
 
       
