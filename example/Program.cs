@@ -14,19 +14,7 @@ menu.PlayLevel(levelNumber);
 while (Application.loadedLevel != 2) Engine.Step();
 
 var level = Scenes.BuildGameplay().level;
-var handler = level.GamePlayScript.GetComponent<Gameplay_Script_Handler>();
-Engine.Run(3);
-Console.WriteLine("Objective dialog open: " + handler.objective_dailoug.activeSelf);
-for (int i = 0; i < 10 && !handler.level_complete.activeSelf; i++)
-{
-    var spot = level.ParkingObjects.First(s => s.activeSelf);
-    var vehicle = level.vehicles[GlobalVariables.vehicle_no];
-    Console.WriteLine("Driving " + vehicle.name + " into " + spot.name);
-    Scenes.Park(spot, vehicle);
-    Console.WriteLine((spot.activeSelf ? "Not parked in " : "Parked in ") + spot.name);
-    Engine.Run(4);
-}
-Console.WriteLine("Level-complete dialog open: " + handler.level_complete.activeSelf);
+Scenes.PlayLevel(level);
 
 Application.LoadLevelAsync(0);
 menu = Scenes.BuildMenu();

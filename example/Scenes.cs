@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,10 +50,6 @@ public static class Scenes
         var aero = Add<ParkingAero>("ParkingAero");
         aero.transform.parent = airport.transform;
         aero.GamePlayScript = level.GamePlayScript;
-        aero.TruckParked = level.vehicles[2];
-        aero.BikeParked = level.vehicles[0];
-        aero.Robot = level.vehicles[1];
-        aero.CarParked = level.RedCar;
         aero.RobotCamera = level.RobotCamera;
         aero.Rcc_Cam = level.RcMainCam;
         aero.BikeCanvas = level.Bike_Canvas_level5;
@@ -64,6 +61,27 @@ public static class Scenes
         landing.Parking_Gollu = Add<Image>("Parking_Gollu").gameObject;
         landing.Parking_Gollu.SetActive(false);
         return (level, aero, landing);
+    }
+
+    /// <summary>
+    /// Drives the current vehicle into each spot that is enabled, a few seconds apart, until the
+    /// level-complete dialog opens.
+    /// </summary>
+    public static void PlayLevel(LevelsArchitecture level)
+    {
+        var handler = level.GamePlayScript.GetComponent<Gameplay_Script_Handler>();
+        Engine.Run(3);
+        Console.WriteLine("Objective dialog open: " + handler.objective_dailoug.activeSelf);
+        for (int i = 0; i < 10 && !handler.level_complete.activeSelf; i++)
+        {
+            var spot = level.ParkingObjects.First(s => s.activeSelf);
+            var vehicle = level.vehicles[GlobalVariables.vehicle_no];
+            Console.WriteLine("Driving " + vehicle.name + " into " + spot.name);
+            Park(spot, vehicle);
+            Console.WriteLine((spot.activeSelf ? "Not parked in " : "Parked in ") + spot.name);
+            Engine.Run(4);
+        }
+        Console.WriteLine("Level-complete dialog open: " + handler.level_complete.activeSelf);
     }
 
     /// <summary>Enters the spot, then stays in it a step at a time until the spot is done.</summary>
