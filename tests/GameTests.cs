@@ -38,6 +38,14 @@ public class GameTests
 
     static int Asked(string line) => Debug.Logged.Count(l => l == line);
 
+    static void GameplayLoadsFiveSecondsLater()
+    {
+        Engine.Run(4.9f);
+        Assert.Equal(0, Application.loadedLevel);
+        Engine.Run(0.2f);
+        Assert.Equal(2, Application.loadedLevel);
+    }
+
     static bool Unlocked(GameObject button) =>
         button.GetComponent<Button>().interactable && !button.transform.GetChild(0).gameObject.activeSelf && !button.transform.GetChild(1).gameObject.activeSelf;
 
@@ -85,10 +93,7 @@ public class GameTests
         Assert.False(GameConstatns.IsFreeMode);
         Assert.Equal(3, PlayerPrefs.GetInt("Selected_level"));
         Assert.Equal(1, Asked("ConsoliAds: ShowInterstitial 5"));
-        Engine.Run(4.9f);
-        Assert.Equal(0, Application.loadedLevel);
-        Engine.Run(0.2f);
-        Assert.Equal(2, Application.loadedLevel);
+        GameplayLoadsFiveSecondsLater();
     }
 
     [Fact]
@@ -101,8 +106,7 @@ public class GameTests
         Assert.Equal(6, PlayerPrefs.GetInt("Selected_level"));
         Assert.True(GameConstatns.IsFreeMode);
         Assert.Equal(2, GameConstatns.FreeModeLevelNumber);
-        Engine.Run(5.1f);
-        Assert.Equal(2, Application.loadedLevel);
+        GameplayLoadsFiveSecondsLater();
     }
 
     [Fact]
@@ -117,10 +121,7 @@ public class GameTests
         ConsoliAds.ReportRewardedVideoCompleted();
         Assert.Equal(7, PlayerPrefs.GetInt("Selected_level"));
         Assert.Equal(1, Asked("ConsoliAds: ShowRewardedVideo 4"));
-        Engine.Run(4.9f);
-        Assert.Equal(0, Application.loadedLevel);
-        Engine.Run(0.2f);
-        Assert.Equal(2, Application.loadedLevel);
+        GameplayLoadsFiveSecondsLater();
     }
 
     [Fact]
