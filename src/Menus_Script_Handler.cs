@@ -328,6 +328,8 @@ public class Menus_Script_Handler : MonoBehaviour
         loadingScreenObject.SetActive(true);
         GameObject.Find("FB_Canvas").GetComponent<Canvas>().enabled = true;
 
+        // A watched level is played by the story rules, as in PlayLevel.
+        GameConstatns.IsFreeMode = false;
 
         PlayerPrefs.SetInt("Selected_level", LevelNo);
         StartCoroutine(WaitForSceneLoad());

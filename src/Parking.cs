@@ -20,9 +20,9 @@ public class Parking : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // The first spot, and every spot in levels 2, 6, 7, 11 and 14, reacts only to the Player
-        // tag. Later spots in other levels also accept Vehicle.
-        if(gameObject.transform.parent.GetComponent<LevelsArchitecture>().Counter == 1 || levelNumber == 2 || levelNumber == 7  || levelNumber == 6  || levelNumber == 14  || levelNumber == 11 )
+        // The first spot in levels 2, 6, 7, 11 and 14 reacts only to the Player tag. Other spots
+        // also accept Vehicle.
+        if(gameObject.transform.parent.GetComponent<LevelsArchitecture>().Counter == 1 && (levelNumber == 2 || levelNumber == 7  || levelNumber == 6  || levelNumber == 14  || levelNumber == 11 ))
         {
 			if (other.gameObject.tag == "Player") {
 				ParkingBar.SetActive (true);
@@ -52,7 +52,7 @@ public class Parking : MonoBehaviour
                 }
             }else
             {
-				if (other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player") {
+				if (other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player" || other.gameObject.tag == "Robot") {
 					ParkingBar.SetActive(false);
 					ParkingBar.GetComponent<Image>().fillAmount = 0;
 				}
@@ -60,7 +60,7 @@ public class Parking : MonoBehaviour
         }
         else
         {
-			if (other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player") {
+			if (other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player" || other.gameObject.tag == "Robot") {
 				ParkingBar.SetActive(false);
 				ParkingBar.GetComponent<Image>().fillAmount = 0;
 			}

@@ -11,6 +11,8 @@ public class ParkingNew : MonoBehaviour {
 
     public GameObject Parking_Gollu;
 
+    bool landing;
+
     void OnTriggerEnter(Collider other)
     {
         if(other.CompareTag("Player"))
@@ -43,8 +45,10 @@ public class ParkingNew : MonoBehaviour {
             // fillAmount clamps at 1, so the equality check is reached.
             Parking_Gollu.GetComponent<UnityEngine.UI.Image>().fillAmount += 0.01f;
 
-            if(Parking_Gollu.GetComponent<UnityEngine.UI.Image>().fillAmount == 1f)
+            // The bar stays full while the Player stays, so the completion starts only once.
+            if(Parking_Gollu.GetComponent<UnityEngine.UI.Image>().fillAmount == 1f && !landing)
             {
+                landing = true;
                 StartCoroutine(JahazLand());
             }
 

@@ -113,6 +113,7 @@ public class GameTests
     public void WatchedVideoPlaysTheChosenLevel()
     {
         var menu = Menu();
+        GameConstatns.IsFreeMode = true;
         menu.WatchVideo(7);
         Assert.Equal(7, menu.LevelNo);
         Assert.Equal(1, Asked("ConsoliAds: LoadRewarded 4"));
@@ -120,6 +121,7 @@ public class GameTests
 
         ConsoliAds.ReportRewardedVideoCompleted();
         Assert.Equal(7, PlayerPrefs.GetInt("Selected_level"));
+        Assert.False(GameConstatns.IsFreeMode);
         Assert.Equal(1, Asked("ConsoliAds: ShowRewardedVideo 4"));
         GameplayLoadsFiveSecondsLater();
     }
@@ -271,9 +273,9 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData(1, false, "Vehicle", false, true)]
+    [InlineData(1, false, "Vehicle", true, true)]
     [InlineData(1, true, "Vehicle", true, true)]
-    [InlineData(2, true, "Vehicle", false, true)]
+    [InlineData(2, true, "Vehicle", true, true)]
     [InlineData(2, false, "Vehicle", false, false)]
     [InlineData(6, false, "Vehicle", false, false)]
     [InlineData(7, false, "Vehicle", false, false)]
@@ -423,7 +425,13 @@ public class GameTests
         Assert.Equal(1, bar.GetComponent<Image>().fillAmount);
         Engine.Run(0.9f);
         Assert.False(Handler(level).level_complete.activeSelf);
+        for (int i = 0; i < 5; i++) landing.gameObject.SendMessage("OnTriggerStay", robot);
         Engine.Run(0.2f);
         Assert.True(Handler(level).level_complete.activeSelf);
+
+        Handler(level).level_complete.SetActive(false);
+        Time.timeScale = 1;
+        Engine.Run(1.1f);
+        Assert.False(Handler(level).level_complete.activeSelf);
     }
 }
