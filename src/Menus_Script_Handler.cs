@@ -347,8 +347,7 @@ public class Menus_Script_Handler : MonoBehaviour
 
     public void facebook()
     {
-        var url ="https://www.facebook.com/ExampleStudio/";
-        Application.OpenURL(url);
+        Application.OpenURL("https://www.facebook.com/ExampleStudio/");
         GameAnalytics.NewDesignEvent("UINavigation:MainMenu:FacebookBtnClicked");
 
     }
