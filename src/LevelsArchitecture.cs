@@ -21,7 +21,7 @@ public class LevelsArchitecture : MonoBehaviour {
     /// Counts the spots activated so far. It starts at 1 because Awake enables ParkingObjects[0],
     /// and Parking treats Counter == 1 as the first spot still being open.
     /// </summary>
-    public int Counter  = 1; // —-used for handling the parkings
+    public int Counter  = 1; // used for handling the parkings
     public string middleparking;
 	public GameObject Bike_Canvas_level5; // for level 5 bike ui needed
     public GameObject Rcc_canvas; // for realistic cars
