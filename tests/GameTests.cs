@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, played on the example's scenes. The tests share the stand-in's
-/// static state, so each starts from a clean one.
+/// What a player does in the menu and in a level, played on the example's scenes. The tests share
+/// the stand-in's static state, so each starts from a clean one.
 /// </summary>
 public class GameTests
 {
